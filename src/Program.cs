@@ -317,7 +317,8 @@ public class Program
     {
         GameObject root = new GameObject("Ball" + typeBall);
         GameObject go = Sprited("Ball", root.transform, "ball_" + typeBall);
-        go.transform.localScale = ConstantValue.SIZE_BALL_SMALL;
+        // Previews start small and grow; the bomb and power rewards are placed big, as nothing grows them.
+        go.transform.localScale = typeBall < (int)TypeBall.Boom ? ConstantValue.SIZE_BALL_SMALL : ConstantValue.SIZE_BALL_BIG;
         go.AddComponent<Animator>();
         // Only the power ball plays it, when it appears.
         Sound(go, "power_appear");

@@ -343,6 +343,10 @@ namespace UnityEngine
             {
                 sb.Append(" text \"").Append(text.text).Append('"');
             }
+            if (!go.activeInHierarchy)
+            {
+                sb.Append(" inactive");
+            }
             Console.Out.WriteLine(sb.ToString());
             foreach (Transform child in go.tr.children)
             {

@@ -122,7 +122,7 @@ namespace UnityEngine
                 }
                 foreach (FieldInfo f in t.GetFields(flags))
                 {
-                    if ((f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly)
+                    if (!f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly)
                     {
                         list.Add(f);
                     }
