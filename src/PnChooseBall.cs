@@ -14,7 +14,7 @@ public class PnChooseBall : MonoBehaviour {
     /// <summary>
     ///vị trí trước đó 
     /// </summary>
-    int positionChange;
+    int positionChange = -1;
     ManagerPlayerPref managerPlayerPref;
     AudioSource[] audioSoure;
     public PnGuild pnGuild;
@@ -41,7 +41,7 @@ public class PnChooseBall : MonoBehaviour {
         {
             Slot.slotChoose.GetComponent<Slot>().ResetSlotChoose();
         }
-        positionChange = 0;
+        positionChange = -1;
         gameObject.SetActive(false);
     }
     /// <summary>

@@ -75,6 +75,8 @@ public class Slot : MonoBehaviour
             {
                 canMoveBall = false;
                 ballBefore = ball;
+                // Move drops the selected look, so the ball is no longer chosen.
+                DelegateManager.ressetVarChoose = null;
                 // A copy: the shared search clears its list on the next search, and undo walks
                 // this one back.
                 ball.Move(new List<Node>(path));
