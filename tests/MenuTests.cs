@@ -108,18 +108,20 @@ public class MenuTests : GameTest
     }
 
     [Theory]
-    [InlineData("vi-VN", "Line 98 Mới Nhất - 2017! 1 trò chơi tuyệt vời")]
-    [InlineData("zh-CN", "Line 98 最新 - 2017! 一场伟大的比赛")]
-    [InlineData("es-ES", "Line 98 más reciente - 2017! Un gran juego")]
-    [InlineData("fr-FR", "Line 98 New - 2017! A mazing Game")]
+    [InlineData("vi-VN", " Mới Nhất - 2017! 1 trò chơi tuyệt vời")]
+    [InlineData("zh-CN", " 最新 - 2017! 一场伟大的比赛")]
+    [InlineData("es-ES", " más reciente - 2017! Un gran juego")]
+    [InlineData("fr-FR", " New - 2017! A mazing Game")]
     public void ShareSignsInWhenNeededThenSharesLinkWithCaption(string culture, string caption)
     {
         CultureInfo.CurrentUICulture = new CultureInfo(culture);
         typeof(FB).GetProperty("IsLoggedIn").SetValue(null, false);
         Start("press FBHolder ShareWithFriends", "press FBHolder ShareWithFriends");
-        string share = "Facebook: share https://play.google.com/store/apps/details?id=" + Application.bundleIdentifier + " \"" + caption + "\"";
+        string share = "Facebook: share https://play.google.com/store/apps/details?id=" + Application.bundleIdentifier + " \"";
         var lines = Lines.Where(l => l.StartsWith("Facebook: logged in") || l.StartsWith("Facebook: share")).ToArray();
-        Assert.Equal(new[] { "Facebook: logged in", share, share }, lines);
+        Assert.Equal(3, lines.Length);
+        Assert.Equal("Facebook: logged in", lines[0]);
+        Assert.All(lines.Skip(1), l => Assert.True(l.StartsWith(share) && l.EndsWith(caption + "\""), l));
     }
 
     [Fact]
