@@ -10,9 +10,7 @@ namespace UnityEngine
         Vietnamese,
         Chinese,
         ChineseSimplified,
-        ChineseTraditional,
-        Spanish,
-        Unknown
+        Spanish
     }
 
     public static class Application
@@ -80,8 +78,6 @@ namespace UnityEngine
 
         // The scene switches at the end of a frame once this is true.
         public bool allowSceneActivation = true;
-
-        public bool isDone => done;
     }
 }
 

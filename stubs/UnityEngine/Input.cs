@@ -5,13 +5,9 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None,
-        Backspace,
-        Tab,
-        Return,
         Escape,
         Space,
-        Menu
+        Return
     }
 
     public static class Input
@@ -23,7 +19,6 @@ namespace UnityEngine
         public static Vector3 mousePosition => pointer;
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
         public static bool GetMouseButtonUp(int button) => button == 0 && up;
-        public static bool GetMouseButton(int button) => button == 0 && held;
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
     }
 
@@ -54,7 +49,6 @@ namespace UnityEngine
     {
         public static float time => (float)Engine.TimeNow;
         public static float deltaTime => 1f / 60f;
-        public static int frameCount => Engine.frame;
     }
 
     public static class Random

@@ -64,7 +64,7 @@ namespace UnityEngine
         public float gravityScale = 1f;
         public float mass = 1f;
 
-        public void AddForce(Vector2 force) => velocity += force * (1f / 60f) / mass;
+        public void AddForce(Vector2 force) => velocity += force * (1f / 60f / mass);
 
         // One physics step: gravity, then move.
         internal void Step(float dt)

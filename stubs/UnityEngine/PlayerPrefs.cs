@@ -47,8 +47,6 @@ namespace UnityEngine
             Save();
         }
 
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-
         public static void DeleteKey(string key)
         {
             if (Values.Remove(key))

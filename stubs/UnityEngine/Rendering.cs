@@ -23,7 +23,7 @@ namespace UnityEngine
             get
             {
                 Vector3 s = transform.lossyScale;
-                return new Bounds(transform.position, new Vector3(s.x, s.y, 0f));
+                return new Bounds { size = new Vector3(s.x, s.y, 0f) };
             }
         }
     }
@@ -58,7 +58,6 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) => bools[name] = value;
 
-        public bool GetBool(string name) => bools.TryGetValue(name, out bool value) && value;
 
         internal override void EngineActivated() => Play("In");
 
