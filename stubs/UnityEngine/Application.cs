@@ -86,17 +86,14 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public int buildIndex;
-        public string name;
     }
 
     public static class SceneManager
     {
         public static void LoadScene(int sceneBuildIndex) => Engine.LoadScene(sceneBuildIndex, sceneBuildIndex.ToString());
 
-        public static void LoadScene(string sceneName) => Engine.LoadScene(Engine.SceneIndex(sceneName), sceneName);
-
         public static AsyncOperation LoadSceneAsync(string sceneName) => Engine.LoadSceneAsync(Engine.SceneIndex(sceneName), sceneName);
 
-        public static Scene GetActiveScene() => new Scene { buildIndex = Engine.activeScene, name = Engine.SceneName(Engine.activeScene) };
+        public static Scene GetActiveScene() => new Scene { buildIndex = Engine.activeScene };
     }
 }

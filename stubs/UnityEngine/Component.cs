@@ -82,12 +82,6 @@ namespace UnityEngine
             set => scale = value;
         }
 
-        public Quaternion rotation
-        {
-            get => rot;
-            set => rot = value;
-        }
-
         public Transform parent
         {
             get => parentT;

@@ -73,7 +73,6 @@ namespace UnityEngine
         }
 
         internal static int SceneIndex(string name) => scenes.FindIndex(s => s.Key == name);
-        internal static string SceneName(int index) => index >= 0 && index < scenes.Count ? scenes[index].Key : "";
 
         // During a frame or a typed command the switch waits for the frame's end; from outside (the start) it is at once.
         internal static void LoadScene(int index, string label)

@@ -61,15 +61,14 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float gravityScale = 1f;
-        public float mass = 1f;
 
-        public void AddForce(Vector2 force) => velocity += force * (1f / 60f / mass);
+        // A mass of 1: a force acts for one 1/60 s step.
+        public void AddForce(Vector2 force) => velocity += force * (1f / 60f);
 
         // One physics step: gravity, then move.
         internal void Step(float dt)
         {
-            velocity += new Vector2(0f, -9.81f) * gravityScale * dt;
+            velocity += new Vector2(0f, -9.81f) * dt;
             transform.position += (Vector3)(velocity * dt);
         }
     }

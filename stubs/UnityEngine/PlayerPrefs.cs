@@ -55,7 +55,7 @@ namespace UnityEngine
             }
         }
 
-        public static void Save()
+        static void Save()
         {
             Dictionary<string, int> v = Values;
             File.WriteAllLines(loadedPath, v.Keys.OrderBy(k => k, StringComparer.Ordinal).Select(k => k + "=" + v[k]));

@@ -71,21 +71,16 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        internal bool playing;
-
-        public bool isPlaying => playing;
 
         string SoundName => clip != null ? clip.name : gameObject.name;
 
         public void Play()
         {
-            playing = true;
             Console.Out.WriteLine("sound: " + SoundName);
         }
 
         public void Stop()
         {
-            playing = false;
             Console.Out.WriteLine("sound stopped: " + SoundName);
         }
     }
@@ -105,8 +100,6 @@ namespace UnityEngine
             playing = true;
             playStart = Engine.TimeNow;
         }
-
-        public void Stop() => playing = false;
 
         internal override void EngineAwake() => EngineActivated();
 
