@@ -132,6 +132,7 @@ public class Program
 
         GameObject goShop = Child("PnShop", popup, 0f, 0f);
         goShop.AddComponent<Image>().sprite = Art("panel_shop");
+        goShop.AddComponent<PnShop>().pnFade = goFade;
         goShop.SetActive(false);
 
         PnAskBuy pnAskBuy = MakePnAskBuy(popup, goFade, goShop, soundManager);
@@ -188,10 +189,10 @@ public class Program
         helperChangePosition.preMagnetRed = MakeMagnet("MagnetRed");
         helperChangePosition.preMagnetBlue = MakeMagnet("MagnetBlue");
 
-        // Connect mode: the bar drawn between two linked balls, one sprite per colour.
+        // Connect mode: the bar drawn between two linked balls, one sprite per ball type.
         HelperConnect helperConnect = goConnect.AddComponent<HelperConnect>();
         GameObject bar = Sprited("Bars", null, "bar_0");
-        bar.AddComponent<Bars>().spriteBars = Arts("bar_", 7);
+        bar.AddComponent<Bars>().spriteBars = Arts("bar_", 9);
         helperConnect.preBar = Engine.MakePrefab(bar);
         helperConnect.spawnBall = spawnBall;
         helperConnect.canvasController = canvasController;

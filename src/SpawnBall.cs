@@ -496,6 +496,7 @@ public class SpawnBall : MonoBehaviour
         soundManager.SoundExplosion();
 
         deleteBallInListBall(posDelete);
+        SetCantBack();
 
         Slot.canMoveBall = true;
     }
@@ -608,6 +609,7 @@ public class SpawnBall : MonoBehaviour
             }
         }
 
+        SetCantBack();
         StartCoroutine(DeleteBallPower(list, goPower));
     }
 

@@ -108,10 +108,12 @@ public class BoardTests : GameTest
     [InlineData(78, 80, new[] { 70, 71 }, new[] { 72, 62, 69 })]
     public void BombClearsThreeByThreeAroundArrival(int from, int to, int[] cleared, int[] kept)
     {
-        Board(B(from, 7).Concat(cleared.Concat(kept).Select((s, i) => (s, i % 7))).ToArray(), B(60, 1, 61, 2, 63, 3));
-        Continue("wait 8", T(from), T(to), "wait 3");
-        Assert.Equal(kept.OrderBy(i => i), BigBalls().Keys.OrderBy(i => i));
+        Board(B(from, 7, 76, 6).Concat(cleared.Concat(kept).Select((s, i) => (s, i % 7))).ToArray(), B(60, 1, 61, 2, 63, 3));
+        // A move that clears nothing first, so undo is open when the bomb strikes.
+        Continue("wait 8", T(76), T(77), "wait 2", T(from), T(to), "wait 3");
+        Assert.Equal(kept.Concat(new[] { 60, 61, 63, 77 }).OrderBy(i => i), BigBalls().Keys.OrderBy(i => i));
         Assert.All(cleared.Append(to), i => Assert.Equal(-1, SpawnBall.markBall[i]));
+        Assert.False(UndoOn());
         NoFault();
     }
 
@@ -120,20 +122,22 @@ public class BoardTests : GameTest
     [InlineData(0)]
     public void PowerBallStrikesChosenColour(int power)
     {
-        var rest = B(1, 2, 20, 2, 62, 2, 80, 2, 10, 3, 21, 3);
-        Board(B(power, 8).Concat(rest).ToArray(), B(60, 1, 61, 2, 63, 3), "SCORE_CURRENT=5");
-        Continue(T(power));
+        var rest = B(1, 2, 20, 2, 62, 2, 80, 2, 10, 3, 21, 3, 76, 5);
+        Board(B(power, 8).Concat(rest).ToArray(), B(60, 1, 61, 4, 63, 3), "SCORE_CURRENT=5");
+        // A move that clears nothing first, so undo is open when the power ball strikes.
+        Continue(T(76), T(77), "wait 2", T(power));
         Assert.NotNull(Find("PnChooseBall"));
         Run(T(power), "wait 0.5");
         Assert.Null(Find("PnChooseBall"));
         Run(T(power), "wait 0.5", "press PnChooseBall BtnChooseBall 2", "wait 0.5");
-        Assert.Equal(7, BigBalls().Count);
+        Assert.Equal(11, BigBalls().Count);
         Assert.Same(SpawnBall.listBallBig.Single(b => b.GetComponentInChildren<Ball>().GetPosition() == power).transform,
             Find("ArcReactor_Arc(Clone)").GetComponent<ArcReactor_Arc>().shapeTransforms[0]);
         Run("wait 1");
-        Assert.Equal(new Dictionary<int, int> { { 10, 3 }, { 21, 3 } }, BigBalls());
+        Assert.Equal(new Dictionary<int, int> { { 10, 3 }, { 21, 3 }, { 77, 5 }, { 60, 1 }, { 61, 4 }, { 63, 3 } }, BigBalls());
         Assert.Equal(-1, SpawnBall.markBall[power]);
         Assert.Equal("9", Score());
+        Assert.False(UndoOn());
         NoFault();
     }
 
