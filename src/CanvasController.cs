@@ -71,9 +71,6 @@ public class CanvasController : MonoBehaviour
         pnChooseBall.SetTypeHelper(typeHelper, position, ballTrigger);
     }
 
-    /// <summary>
-    /// The magnet spends shovels, so it shares the shovel count.
-    /// </summary>
     private void ShowNumberHelper()
     {
         txtShovel.text = managerPlayerPref.GetNumberHelper(TypeHelper.Shovel).ToString();

@@ -12,6 +12,8 @@ public class HelperChangePosition : MonoBehaviour, IBeginDragHandler, IDragHandl
 
     public void OnBeginDrag(PointerEventData eventData)
     {
+        // The magnet left on a ball by the last drop goes before a new one is made.
+        Destroy(help);
         help = Instantiate(preMagnetBlue) as GameObject;
         tranHelp = help.transform;
         tranHelp.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 6f));
@@ -69,7 +71,11 @@ public class HelperChangePosition : MonoBehaviour, IBeginDragHandler, IDragHandl
                     break;
                 }
             }
-            DelegateManager.minusHelper(TypeHelper.Shovel);
+            DelegateManager.minusHelper(TypeHelper.ChangeColor);
+        }
+        else
+        {
+            Destroy(help);
         }
     }
 }

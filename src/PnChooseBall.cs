@@ -116,6 +116,7 @@ public class PnChooseBall : MonoBehaviour {
                 gameObject.GetComponent<Animator>().Play("Out");
                 positionChange = -1;
                 ballTrigger.SetActive(false);
+                return;
             }
             else
             {
